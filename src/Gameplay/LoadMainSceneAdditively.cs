@@ -17,10 +17,11 @@ public class LoadMainSceneAdditively : MonoBehaviour
 
 	private void Update()
 	{
-		// onLoaded is called on every frame after the load completes, not just once.
+		// onLoaded is called once, on the first frame after the load completes.
 		if (loadOperation.isDone) {
 			if (onLoaded != null) {
 				onLoaded();
+				onLoaded = null;
 			}
 		}
 	}

@@ -37,15 +37,15 @@ public class ModelManager : AbstractModelManager
 		// Each module is stored in its field as the list is built; the Tapjoy module is kept only
 		// in the list.
 		return new List<ModelModule>() {
-			adsFree = new AdsFreeModule(),
-            iOSAppURL = new IOSAppURLModule (),
-            timeBasedRateUs = new TimeBasedRateUsReminderModule(),
+			(adsFree = new AdsFreeModule()),
+            (iOSAppURL = new IOSAppURLModule ()),
+            (timeBasedRateUs = new TimeBasedRateUsReminderModule()),
 			new TapjoyPlacementsModule(null),
-            sog = new SeeOtherGamesModule(),
-			pricing = new PricingModule(),
-            upgrades = new UpgradesModule(),
-            jobsBalance = new JobsBalanceModule(),
-			leaderboards = new LeaderboardsModule()
+            (sog = new SeeOtherGamesModule()),
+			(pricing = new PricingModule()),
+            (upgrades = new UpgradesModule()),
+            (jobsBalance = new JobsBalanceModule()),
+			(leaderboards = new LeaderboardsModule())
 		};
 	}
 	

@@ -13,6 +13,11 @@ using Gameplay;
 
 namespace States
 {
+    public class SuccessStateStartParameter : StartParameter
+    {
+        public bool goToTutorialSuccess;
+    }
+
     /// <summary>
     /// Popup shown after a finished job; it awards the job reward once on entry and then hands off
     /// to the score screen.

@@ -137,13 +137,11 @@ namespace States
                 TestWorldConfig testWorldConfig = testWorld.GetComponent<TestWorldConfig>();
 
                 vtCam.MouseSpeed = testWorldConfig.MouseSpeed;
-                // Each of these lines writes MouseSpeed; only the last assignment remains after
-                // this block.
-                vtCam.MouseSpeed = testWorldConfig.MouseScrollSpeed;
-                vtCam.MouseSpeed = testWorldConfig.MinDistance;
-                vtCam.MouseSpeed = testWorldConfig.MaxDistance;
-                vtCam.MouseSpeed = testWorldConfig.FollowDistance;
-                vtCam.MouseSpeed = testWorldConfig.FollowHeight;
+                vtCam.MouseScrollSpeed = testWorldConfig.MouseScrollSpeed;
+                vtCam.MinDistance = testWorldConfig.MinDistance;
+                vtCam.MaxDistance = testWorldConfig.MaxDistance;
+                vtCam.FollowDistance = testWorldConfig.FollowDistance;
+                vtCam.FollowHeight = testWorldConfig.FollowHeight;
             }
 
             vtCam.ChangeMainTarget(vehicle.transform);

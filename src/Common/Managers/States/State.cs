@@ -1,0 +1,35 @@
+using UnityEngine;
+
+namespace Common.Managers.States
+{
+    public class StartParameter
+    {
+    }
+
+    /// <summary>
+    /// One screen of the game, started, frozen under another, unfrozen and finished by the
+    /// StateMachineManager.
+    /// </summary>
+    public class State : MonoBehaviour
+    {
+        public virtual void StartState(StartParameter parameter)
+        {
+        }
+
+        public virtual void UpdateState()
+        {
+        }
+
+        public virtual void FreezeState()
+        {
+        }
+
+        public virtual void UnfreezeState()
+        {
+        }
+
+        public virtual void FinishState()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Mechanic
+{
+    public enum Difficulties
+    {
+        EASY,
+        MEDIUM,
+        HARD
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Mechanic
+{
+    public class GarageCamera
+    {
+        [Serializable]
+        public class GarageCameraConfig
+        {
+        }
+    }
+}

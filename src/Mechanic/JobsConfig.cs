@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Mechanic
+{
+    public class JobsConfig : MonoBehaviour
+    {
+        public string[] jobSuccessTexts;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Mechanic
+{
+    public enum Rarity
+    {
+        COMMON,
+        RARE,
+        LEGENDARY
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace Mechanic
+{
+    public class UpgradesConfig : MonoBehaviour
+    {
+        /// <summary>
+        /// In the order the shop sells them.
+        /// </summary>
+        public Tool[] Tools;
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace VehicleAssembly
+{
+    [Serializable]
+    public class VehiclePartData
+    {
+        public string partName;
+    }
+}
