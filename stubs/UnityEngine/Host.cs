@@ -40,7 +40,7 @@ namespace UnityEngine
         /// </summary>
         public static void Reset()
         {
-            foreach (GameObject g in live)
+            foreach (GameObject g in live.ToList())
                 Mark(g);
             live.Clear();
             destroyQueue.Clear();
