@@ -324,9 +324,9 @@ public class JobTests
             Assert.Equal(expected[i], string.Concat(shown().Select(b => b ? "1" : "0")));
         }
 
-        bar.SetTime(100);
+        bar.SetTime(100.5f);
         Assert.Equal("1:40", bar.timer.text);
-        bar.SetTime(100.9f);
+        bar.SetTime(101.2f);
         Assert.Equal("1:40", bar.timer.text);
         bar.SetTime(98);
         Assert.Equal("1:38", bar.timer.text);
@@ -359,7 +359,7 @@ public class JobTests
         Boot();
         Job();
         GlobalData.generatedJobs = new System.Collections.Generic.List<Job> { new Job() };
-        Frames(10);
+        GlobalData.currentJob.startTime = -75;
         Machine.PushState<SuccessState>(new SuccessStateStartParameter { goToTutorialSuccess = true });
         Frames(1);
         SuccessStateConnector success = Find<SuccessStateConnector>();
@@ -371,7 +371,7 @@ public class JobTests
 
         Click(success.acceptButton);
         Is<ScoreState>();
-        Assert.Equal("0:01", Find<ScoreStateConnector>().time.text);
+        Assert.Equal("1:15", Find<ScoreStateConnector>().time.text);
         Click(Find<ScoreStateConnector>().continueButton);
         Is<TutorialSuccessState>();
     }
@@ -424,6 +424,7 @@ public class JobTests
         controls.gasPedal.OnPointerDown(new PointerEventData());
         Frames(20);
         Assert.True(body.transform.position.z > 5);
+        Assert.Matches("^9:5[78]$", Manager.Get<CommonUIManager>().topBar.timer.text);
         int shown = int.Parse(controls.distanceText.text.Split(' ', '/')[1]);
         Assert.InRange(body.transform.position.z - shown, 0, 2);
         controls.steeringWheel.OnPointerDown(new PointerEventData());
