@@ -17,7 +17,6 @@ public class LoadMainSceneAdditively : MonoBehaviour
 
 	private void Update()
 	{
-		// onLoaded is called once, on the first frame after the load completes.
 		if (loadOperation.isDone) {
 			if (onLoaded != null) {
 				onLoaded();

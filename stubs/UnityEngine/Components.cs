@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, SolidColor, Depth, Nothing }
+    public enum CameraClearFlags { Depth }
 
     public sealed class Camera : Behaviour
     {

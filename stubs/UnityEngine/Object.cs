@@ -173,18 +173,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool on = true;
-        public bool enabled
-        {
-            get { return on; }
-            set {
-                var m = this as MonoBehaviour;
-                bool was = m && m.awoken && on && gameObject.activeInHierarchy;
-                on = value;
-                if (m && m.awoken && gameObject.activeInHierarchy && was != value)
-                    m.Call(value ? "OnEnable" : "OnDisable");
-            }
-        }
+        public bool enabled = true;
     }
 
     /// <summary>
