@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// Smoothed frame rate, starting at 30 until frames are measured.
 /// </summary>
 public class AvgFPS : MonoBehaviourSingleton<AvgFPS>{
-    private float deltaTime = 0;
+    private float deltaTime = 1f / 30;
 
     public float fps { get; private set; }
     

@@ -82,6 +82,7 @@ public class CameraRendererSingleton : MonoBehaviourSingleton<CameraRendererSing
             // The death condition is checked every frame; the index advances only when nothing was
             // removed.
             if(renderSets[i].deathCondition()) {
+                Object.Destroy(renderSets[i].renderedTexture);
                 renderSets[i].renderedTexture = null;
                 // Destroying the camera object also removes its container and the rendered copy
                 // beneath it.

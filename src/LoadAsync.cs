@@ -49,14 +49,16 @@ public class LoadAsync : MonoBehaviourSingleton<LoadAsync>
     {
         if (isOperationDone != null && isOperationDone())
         {
-            if (doAfter != null)
-            {
-                doAfter();
-            }
+            System.Action action = doAfter;
 
-            // Cleared after running, so doAfter fires once per Load.
+            // Cleared before running, so doAfter fires once per Load and may start another.
             isOperationDone = null;
             doAfter = null;
+
+            if (action != null)
+            {
+                action();
+            }
         }
     }
 }

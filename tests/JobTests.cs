@@ -25,9 +25,9 @@ public class JobTests
         Host.Reset();
         Assert.Equal(30, AvgFPS.get.fps);
         Frames(1);
-        Assert.Equal(100, AvgFPS.get.fps, 2);
+        Assert.Equal(25, AvgFPS.get.fps, 2);
         Frames(1);
-        Assert.Equal(1 / 0.019f, AvgFPS.get.fps, 2);
+        Assert.Equal(1 / 0.046f, AvgFPS.get.fps, 2);
     }
 
     [Fact]
@@ -64,6 +64,7 @@ public class JobTests
         dead[0] = dead[1] = true;
         Frames(1);
         Assert.Equal(new[] { 2.5f }, cameras());
+        Assert.False(texture);
         renderer.CreateNewRenderingSet(prefab, () => dead[3]);
         Assert.Equal(new[] { 2.5f, 1.5f }, cameras());
     }

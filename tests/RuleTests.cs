@@ -33,6 +33,10 @@ public class RuleTests
         LoadAsync.get.Load(() => runs[3] += 10, SceneManager.LoadSceneAsync("Empty", LoadSceneMode.Additive));
         Frames(2);
         Assert.Equal(10, runs[3]);
+
+        LoadAsync.get.Load(() => true, () => LoadAsync.get.Load(() => true, () => runs[3]++));
+        Frames(2);
+        Assert.Equal(11, runs[3]);
     }
 
     [Fact]

@@ -89,11 +89,12 @@ namespace UnityEngine
                 return;
             var go = o as GameObject;
             if (go == null) {
-                var c = (Component)o;
-                if (c.gameObject.activeInHierarchy && c is MonoBehaviour m)
-                    m.Sleep();
-                c.gameObject.components.Remove(c);
-                c.destroyed = true;
+                if (o is Component c) {
+                    if (c.gameObject.activeInHierarchy && c is MonoBehaviour m)
+                        m.Sleep();
+                    c.gameObject.components.Remove(c);
+                }
+                o.destroyed = true;
                 return;
             }
             if (go.activeInHierarchy)
