@@ -56,9 +56,9 @@ namespace GameUI
 		{
 			// Icons up to and including the enum's integer value are lit, so value 0 lights one
 			// icon and value 2 lights three.
-			var contImage = (int) difficulty;
+			var difficultyLevel = (int) difficulty;
 			for (int i = 0; i < difficultyIcons.Length; i++) {
-				difficultyIcons[i].GetComponent<Image>().sprite = i <= contImage ? difficultyOnIcon : difficultyOffIcon;
+				difficultyIcons[i].GetComponent<Image>().sprite = i <= difficultyLevel ? difficultyOnIcon : difficultyOffIcon;
 			}
 		}
 	}

@@ -7,14 +7,14 @@ using Gameplay;
 namespace Gameplay
 {
 public class LeaderboardsModule : ModelModule {		
-	protected string leaderboards()
+	protected string keyLeaderboardsEnabled()
 	{
 		return "leaderboards.enabled";
 	}
 	
 	public override void FillModelDescription(ModelDescription descriptions)
 	{
-		descriptions.AddDescription(leaderboards(), 0);
+		descriptions.AddDescription(keyLeaderboardsEnabled(), 0);
 	}
 	
 	public override void OnModelDownloaded()
@@ -26,7 +26,7 @@ public class LeaderboardsModule : ModelModule {
 	/// </summary>
 	public bool LeaderboardsEnabled()
 	{
-		return settings.GetInt(leaderboards()) == 1;
+		return settings.GetInt(keyLeaderboardsEnabled()) == 1;
 	}
 }
 }
