@@ -93,7 +93,7 @@ namespace Gameplay
 		{
 			var deliveries = GetPartDeliveries(part);
 			var upcomingDeliveries = deliveries.Where(d => d > DateTime.Now);
-			var upcomingDeliveriesOrdered = upcomingDeliveries.OrderBy(d => d); ;
+			var upcomingDeliveriesOrdered = upcomingDeliveries.OrderBy(d => d);
 			return upcomingDeliveriesOrdered.FirstOrDefault();
 		}
 		

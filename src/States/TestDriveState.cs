@@ -31,7 +31,7 @@ namespace States
         {
             get
             {
-                return () => { OnBack(); };
+                return OnBack;
             }
         }
 
@@ -90,9 +90,7 @@ namespace States
 
         private void SpawnTerrain()
         {
-            GameObject selectedPrefab = startParameter.testDriveSelected;
-
-            testWorld = GameObject.Instantiate(selectedPrefab);
+            testWorld = GameObject.Instantiate(startParameter.testDriveSelected);
         }
 
         private void SpawnVehicle()

@@ -53,13 +53,9 @@ namespace States
             string translation = Manager.Get<TranslationsManager>().GetText("testdrive.distance", "Distance")
                 .FirstLetterUpper();
 
-            string auxTranslation = translation;
-
             // The current distance is rounded and the maximum is printed unrounded, e.g. "Distance
             // 12/50".
-            auxTranslation += " " + Mathf.RoundToInt(distance) + "/" + maxDistance;
-
-            distanceText.text = auxTranslation;
+            distanceText.text = translation + " " + Mathf.RoundToInt(distance) + "/" + maxDistance;
 
         }
     }

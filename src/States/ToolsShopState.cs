@@ -59,12 +59,12 @@ namespace States
 
                 // The first tool is buyable when it is not yet owned; a later tool becomes buyable
                 // once the tool before it is unlocked.
-                if(i == 0 && !Tools[i].IsUnlocked)
+                if(i == 0 && !tool.IsUnlocked)
                 {
                     canBuy = true;
                 }
 
-                else if(i != 0 && Tools[Array.IndexOf(Tools, tool) - 1].IsUnlocked)
+                else if(i != 0 && Tools[i - 1].IsUnlocked)
                 {
                     canBuy = true;
                 }

@@ -43,13 +43,11 @@ namespace States
 
             // Runs after returning to the garage, so the shop is pushed on top of a fresh garage
             // state.
-            Action function = delegate
+            EndGameplay.GoBackToGarage(delegate
             {
                 Manager.Get<StateMachineManager>().SetState<GarageState>();
                 Manager.Get<StateMachineManager>().PushState<ToolsShopState>();
-            };
-
-            EndGameplay.GoBackToGarage(function);
+            });
         }
 
     }
